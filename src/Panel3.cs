@@ -125,9 +125,7 @@ namespace PatientNewsletters.Panels
                     DoAbelWork(e);
                     break;
                 default:
-                    // Called from the worker thread, so this box has no owner window and can
-                    // appear behind the wait dialog.
-                    MessageBox.Show("Internal Error 0x6ab90");
+                    e.Result = "Internal Error 0x6ab90";
                     break;
             }
 
@@ -138,6 +136,7 @@ namespace PatientNewsletters.Panels
             // The database file is copied to a temp file and read from there, so the reader never
             // holds the live file open.
             string tempFile = System.IO.Path.GetTempFileName();
+            BinaryReader br = null;
 
             try
             {
@@ -145,12 +144,14 @@ namespace PatientNewsletters.Panels
             }
             catch (Exception)
             {
+                File.Delete(tempFile);
                 e.Result = "Error: Cannot Find Database Files.";
                 return;
             }
 
             if (backgroundWorker1.CancellationPending)
             {
+                File.Delete(tempFile);
                 e.Cancel = true;
                 return;
             }
@@ -158,7 +159,7 @@ namespace PatientNewsletters.Panels
             try
             {
                 FileStream fs = new FileStream(tempFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                BinaryReader br = new BinaryReader(fs, System.Text.Encoding.ASCII);
+                br = new BinaryReader(fs, System.Text.Encoding.ASCII);
 
                 char[] emailAddress;
                 char[] firstName;
@@ -247,16 +248,17 @@ namespace PatientNewsletters.Panels
                         }
                     }
                 }
-                br.Close();
-                // The temp copy is only deleted on a complete pass; a cancel or an exception
-                // leaves it on disk.
-                File.Delete(tempFile);
-
             }
             catch (Exception ex)
             {
                 e.Result = "Error: Cannot Generate Patient List.\n" + ex.ToString();
                 return;
+            }
+            finally
+            {
+                // The reader is closed and the temp copy deleted on every way out.
+                if (br != null) br.Close();
+                File.Delete(tempFile);
             }
         }
 
