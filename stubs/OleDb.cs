@@ -4,7 +4,6 @@
 
 #region Using Directives
 
-using System;
 using System.IO;
 using Mono.Data.Sqlite;
 
