@@ -272,7 +272,7 @@ namespace PatientNewsletters.Panels
             }
 
             OleDbCommand myCommand;
-            OleDbDataReader myDataReader;
+            OleDbDataReader myDataReader = null;
             OleDbConnection myConnection;
 
             try
@@ -344,12 +344,16 @@ namespace PatientNewsletters.Panels
 
                     }
                 }
-
-                myDataReader.Close();
             }
             catch (Exception ex)
             {
                 e.Result = "Internal Error 0x51B\n" + ex.ToString();
+            }
+            finally
+            {
+                // The reader and the connection are closed on every way out.
+                if (myDataReader != null) myDataReader.Close();
+                myConnection.Close();
             }
 
         }

@@ -4,6 +4,7 @@
 
 #region Using Directives
 
+using System.Collections.Generic;
 using System.IO;
 using Mono.Data.Sqlite;
 
@@ -15,6 +16,7 @@ namespace System.Data.OleDb
 	{
 		private string _Path;
 		internal SqliteConnection _Connection;
+		internal List<SqliteCommand> _Commands = new List<SqliteCommand>();
 
 		public OleDbConnection(string connectionString)
 		{
@@ -29,7 +31,18 @@ namespace System.Data.OleDb
 			_Connection = new SqliteConnection(builder.ConnectionString);
 			_Connection.Open();
 			// SQLite reads the file only when first asked; this fails on one that is not a database.
-			new SqliteCommand("SELECT count(*) FROM sqlite_master", _Connection).ExecuteScalar();
+			using(SqliteCommand check = new SqliteCommand("SELECT count(*) FROM sqlite_master", _Connection))
+				check.ExecuteScalar();
+		}
+
+		/// <summary>
+		/// SQLite keeps the file open while a command of the connection is not disposed, so the
+		/// commands made on it are disposed first.
+		/// </summary>
+		public void Close()
+		{
+			foreach(SqliteCommand command in _Commands) command.Dispose();
+			_Connection.Close();
 		}
 	}
 
@@ -40,6 +53,7 @@ namespace System.Data.OleDb
 		public OleDbCommand(string cmdText, OleDbConnection connection)
 		{
 			_Command = new SqliteCommand(cmdText, connection._Connection);
+			connection._Commands.Add(_Command);
 		}
 
 		public OleDbDataReader ExecuteReader()

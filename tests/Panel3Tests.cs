@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -87,25 +88,7 @@ namespace PatientNewsletters.Tests
 		[InlineData(2, new[] { "Jo Smith jo@example.com", "Al Brown al@example.com" })]
 		public void AbelLoadKeepsThePatientsThatTheModeSelects(int sendTo, string[] expected)
 		{
-			using(SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(_Folder, "abel.mdb")))
-			{
-				db.Open();
-				new SqliteCommand("CREATE TABLE pat(pid INTEGER, plname TEXT, pfname TEXT, IsActive INTEGER); CREATE TABLE inf(infpid INTEGER, infemail TEXT)", db).ExecuteNonQuery();
-				SqliteCommand insert = new SqliteCommand("INSERT INTO pat VALUES (@pid, @last, @first, @active); INSERT INTO inf VALUES (@pid, @email)", db);
-				foreach(object[] patient in new[] {
-					new object[] { 1, "Smith", "Jo", 1, "jo@example.com and more" },
-					new object[] { 2, "Brown", "Al", 0, "al@example.com" },
-					new object[] { 3, "Null", "Ned", 1, DBNull.Value } })
-				{
-					insert.Parameters.Clear();
-					insert.Parameters.AddWithValue("@pid", patient[0]);
-					insert.Parameters.AddWithValue("@last", patient[1]);
-					insert.Parameters.AddWithValue("@first", patient[2]);
-					insert.Parameters.AddWithValue("@active", patient[3]);
-					insert.Parameters.AddWithValue("@email", patient[4]);
-					insert.ExecuteNonQuery();
-				}
-			}
+			WriteAbelMdb();
 
 			OnUiThread(() => Assert.Equal(expected, Rows(Load(1, sendTo))));
 
@@ -122,6 +105,30 @@ namespace PatientNewsletters.Tests
 			OnUiThread(() => Assert.Empty(Rows(Load(1, 2))));
 
 			Assert.Equal(new[] { message }, _Messages);
+		}
+
+		[Fact]
+		public void AbelLoadCancelledByClosingTheWaitDialogLeavesTheDatabaseFree()
+		{
+			WriteAbelMdb();
+			using(SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(_Folder, "abel.mdb")))
+			{
+				db.Open();
+				// The lock holds the load back until the wait dialog has been closed.
+				new SqliteCommand("BEGIN EXCLUSIVE", db).ExecuteNonQuery();
+				OnUiThread(() =>
+				{
+					Panel3 panel = Load(1, 2);
+					new SqliteCommand("ROLLBACK", db).ExecuteNonQuery();
+					BackgroundWorker worker = (BackgroundWorker)typeof(Panel3).GetField("backgroundWorker1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+					while(worker.IsBusy) Application.DoEvents();
+				}, wait => wait.Close());
+
+				SqliteCommand write = new SqliteCommand("DELETE FROM inf", db);
+				write.CommandTimeout = 1;
+				write.ExecuteNonQuery();
+			}
+			Assert.Empty(_Messages);
 		}
 		#endregion
 
@@ -200,9 +207,9 @@ namespace PatientNewsletters.Tests
 		/// Runs the test on the one thread that all tests share (Mono's Windows Forms hands posted
 		/// work to the first thread that made a synchronization context), with a timer that answers
 		/// the dialogs it opens: a message box is noted, marked when the wait dialog is still up, and
-		/// closed; an AddEmailAddress form is handed to fill.
+		/// closed; an AddEmailAddress form, and the wait dialog, are handed to answer when it is given.
 		/// </summary>
-		private void OnUiThread(Action test, Action<AddEmailAddress> fill = null)
+		private void OnUiThread(Action test, Action<Form> answer = null)
 		{
 			ExceptionDispatchInfo failure = null;
 			ManualResetEvent done = new ManualResetEvent(false);
@@ -222,9 +229,9 @@ namespace PatientNewsletters.Tests
 							_Messages.Add((overWait ? "(over the wait dialog) " : "") + text.GetValue(form));
 							form.Close();
 						}
-						else if(form is AddEmailAddress)
+						else if(answer != null && (form is AddEmailAddress || form is PleaseWait))
 						{
-							fill((AddEmailAddress)form);
+							answer(form);
 						}
 					}
 				};
@@ -306,6 +313,33 @@ namespace PatientNewsletters.Tests
 					record[155] = byte.Parse(patient[3]);
 					Encoding.ASCII.GetBytes(patient[2]).CopyTo(record, 302);
 					file.Write(record, 0, record.Length);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Writes abel.mdb as a SQLite database (which the OLE DB stand-in opens) with an active and
+		/// an inactive patient, and one with no address.
+		/// </summary>
+		private void WriteAbelMdb()
+		{
+			using(SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(_Folder, "abel.mdb")))
+			{
+				db.Open();
+				new SqliteCommand("CREATE TABLE pat(pid INTEGER, plname TEXT, pfname TEXT, IsActive INTEGER); CREATE TABLE inf(infpid INTEGER, infemail TEXT)", db).ExecuteNonQuery();
+				SqliteCommand insert = new SqliteCommand("INSERT INTO pat VALUES (@pid, @last, @first, @active); INSERT INTO inf VALUES (@pid, @email)", db);
+				foreach(object[] patient in new[] {
+					new object[] { 1, "Smith", "Jo", 1, "jo@example.com and more" },
+					new object[] { 2, "Brown", "Al", 0, "al@example.com" },
+					new object[] { 3, "Null", "Ned", 1, DBNull.Value } })
+				{
+					insert.Parameters.Clear();
+					insert.Parameters.AddWithValue("@pid", patient[0]);
+					insert.Parameters.AddWithValue("@last", patient[1]);
+					insert.Parameters.AddWithValue("@first", patient[2]);
+					insert.Parameters.AddWithValue("@active", patient[3]);
+					insert.Parameters.AddWithValue("@email", patient[4]);
+					insert.ExecuteNonQuery();
 				}
 			}
 		}
