@@ -184,7 +184,7 @@ namespace PatientNewsletters.Panels
                     firstName = br.ReadChars(16);
                     br.ReadBytes(108);
 
-                    emailStatus = (int)br.ReadByte();  //Email Preference
+                    emailStatus = br.ReadByte();  //Email Preference
                     br.ReadBytes(4); //Other Stuff
                     br.ReadInt32();
                     br.ReadBytes(70);
